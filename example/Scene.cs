@@ -132,7 +132,7 @@ public class Scene
 			+ $" | powerup {Name( powerupHUD.sprite )} held {Name( powerupHoldHUD.sprite )} | enemies {Count( Tags.enemy )} shots {Count( Tags.weapon )} explosions {Count( Tags.exploson )} | clips {clips}";
 	}
 
-	static string Name( Sprite sprite )
+	public static string Name( Sprite sprite )
 	{
 		return sprite != null ? sprite.name : "none";
 	}

@@ -60,19 +60,19 @@ public class CombatTests : GameTest
 	{
 		Play( scene.pickups, scene.circler, scene.circler );
 		Ship.transform.position = new Vector3( 6f, 3f, 0 );
-		WaitUntil( () => Name( scene.powerupHoldHUD.sprite ) == "BeamLaser" );
+		WaitUntil( () => Scene.Name( scene.powerupHoldHUD.sprite ) == "BeamLaser" );
 		Assert.Equal( 3, Tagged( Tags.powerup ).Length );
 		Assert.Equal( Powerups.PowerupType.None, Ship.myPowerups.currentPowerup );
 		Press( "Fire2" );
 		Assert.Equal( Powerups.PowerupType.BeamLaser, Ship.myPowerups.currentPowerup );
-		Assert.Equal( "None", Name( scene.powerupHoldHUD.sprite ) );
-		Assert.Equal( "BeamLaser", Name( scene.powerupHUD.sprite ) );
+		Assert.Equal( "None", Scene.Name( scene.powerupHoldHUD.sprite ) );
+		Assert.Equal( "BeamLaser", Scene.Name( scene.powerupHUD.sprite ) );
 		Assert.Single( Tagged( Tags.beamLaser ) );
 		Wait( 5f );
 		Assert.InRange( scene.powerupBar.fillAmount, 0.45f, 0.55f );
 		Wait( 5.1f );
 		Assert.Equal( Powerups.PowerupType.None, Ship.myPowerups.currentPowerup );
-		Assert.Equal( "None", Name( scene.powerupHUD.sprite ) );
+		Assert.Equal( "None", Scene.Name( scene.powerupHUD.sprite ) );
 		Assert.Empty( Tagged( Tags.beamLaser ) );
 		Assert.Equal( 0f, scene.powerupBar.fillAmount );
 	}
@@ -110,11 +110,11 @@ public class CombatTests : GameTest
 		powerups.SetPowerup( Powerups.PowerupType.Frozon, 1f );
 		Assert.False( minnowGun.activeSelf );
 		Assert.True( gun.lockGun );
-		Assert.Equal( "Frozon", Name( scene.powerupHUD.sprite ) );
+		Assert.Equal( "Frozon", Scene.Name( scene.powerupHUD.sprite ) );
 		Wait( 1.1f );
 		Assert.Equal( Powerups.PowerupType.None, powerups.currentPowerup );
 		Assert.False( gun.lockGun );
-		Assert.Equal( "None", Name( scene.powerupHUD.sprite ) );
+		Assert.Equal( "None", Scene.Name( scene.powerupHUD.sprite ) );
 	}
 
 	[Fact]

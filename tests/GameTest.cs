@@ -118,9 +118,4 @@ public abstract class GameTest : IDisposable
 		Wait( 0.05f );
 		return shot;
 	}
-
-	protected static string Name( Sprite sprite )
-	{
-		return sprite != null ? sprite.name : "none";
-	}
 }

@@ -47,7 +47,7 @@ namespace UnityEngine
 			}
 			Time.deltaTime = seconds * Time.timeScale;
 			realTime += seconds;
-			foreach( MonoBehaviour b in Behaviours() )
+			foreach( MonoBehaviour b in Active<MonoBehaviour>() )
 			{
 				Run( b, null );
 			}
@@ -55,13 +55,13 @@ namespace UnityEngine
 			while( fixedClock >= fixedStep - 1e-6 )
 			{
 				fixedClock -= fixedStep;
-				foreach( MonoBehaviour b in Behaviours() )
+				foreach( MonoBehaviour b in Active<MonoBehaviour>() )
 				{
 					Run( b, "FixedUpdate" );
 				}
 				Physics();
 			}
-			foreach( MonoBehaviour b in Behaviours() )
+			foreach( MonoBehaviour b in Active<MonoBehaviour>() )
 			{
 				Run( b, "Update" );
 			}
@@ -78,14 +78,10 @@ namespace UnityEngine
 			Input.EndFrame();
 		}
 
-		static IEnumerable<GameObject> Scene()
+		// The objects in the scene that are active.
+		internal static IEnumerable<GameObject> Scene()
 		{
 			return objects.Where( o => o.inScene && o.activeInHierarchy );
-		}
-
-		static List<MonoBehaviour> Behaviours()
-		{
-			return Scene().SelectMany( o => o.components.OfType<MonoBehaviour>() ).ToList();
 		}
 
 		static void Run( MonoBehaviour b, string message )
@@ -231,10 +227,7 @@ namespace UnityEngine
 					field.SetValue( pair.Value, Remap( field.GetValue( pair.Key ), map ) );
 				}
 			}
-			if( copy.activeInHierarchy )
-			{
-				Enable( copy );
-			}
+			Enable( copy );
 			return copy;
 		}
 

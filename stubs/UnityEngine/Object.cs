@@ -151,7 +151,7 @@ namespace UnityEngine
 
 		public static GameObject[] FindGameObjectsWithTag( string tag )
 		{
-			return Engine.objects.Where( o => o.tag == tag && o.inScene && o.activeInHierarchy ).ToArray();
+			return Engine.Scene().Where( o => o.tag == tag ).ToArray();
 		}
 
 		public static GameObject FindGameObjectWithTag( string tag )
