@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -37,16 +36,19 @@ public static class Program
 	static string Command( Scene scene, string command, string[] names )
 	{
 		float value;
-		int setID = 0;
 		if( command == "click" )
 		{
-			//the buttons call MenuManager's public methods, Sub1 with its set id
-			MethodInfo button = names.Length > 0 ? typeof( MenuManager ).GetMethod( names[ 0 ], BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly ) : null;
-			if( button == null || ( names.Length > 1 && !int.TryParse( names[ 1 ], out setID ) ) )
+			//a button is pressed only while it shows
+			(GameObject button, Action click) found;
+			if( !scene.buttons.TryGetValue( string.Join( " ", names ), out found ) )
 			{
 				return "unknown button: " + string.Join( " ", names );
 			}
-			button.Invoke( scene.menuManager, button.GetParameters().Length == 0 ? null : new object[] { setID } );
+			if( !found.button.activeInHierarchy )
+			{
+				return "button not showing: " + string.Join( " ", names );
+			}
+			found.click();
 			Wait( frameTime );
 		}
 		else if( command == "press" || command == "hold" || command == "release" )

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -20,6 +21,8 @@ public class Scene
 
 	public GameController gameController;
 	public MenuManager menuManager;
+	//the buttons by the name that `click` takes, each on the menu or canvas that shows it, with what it calls
+	public Dictionary<string, (GameObject button, Action click)> buttons = new Dictionary<string, (GameObject, Action)>();
 	public WaveSet normalSet;
 	public GameObject swimmers;
 	public GameObject circler;
@@ -106,6 +109,32 @@ public class Scene
 		menu.defaultPauseButton = resumeButton;
 		menu.defaultMainButton = startButton;
 		menu.normalWaveset = scene.normalSet.gameObject;
+		scene.buttons[ "StartGame" ] = ( startButton, menu.StartGame );
+		scene.buttons[ "Resume" ] = ( resumeButton, menu.Resume );
+		foreach( int i in Enumerable.Range( 0, menu.subs.Count ) )
+		{
+			scene.buttons[ "Sub1 " + i ] = ( menu.subs[ i ], () => menu.Sub1( i ) );
+		}
+		//the Quit button's click list turns the quit menu on, which no MenuManager method does
+		foreach( ( string name, GameObject holder, Action click ) in new (string, GameObject, Action)[]
+		{
+			( "IndexLeft", mainMenu, menu.IndexLeft ),
+			( "IndexRight", mainMenu, menu.IndexRight ),
+			( "EnemyList", mainMenu, menu.EnemyList ),
+			( "Options", mainMenu, menu.Options ),
+			( "Exit", mainMenu, menu.Exit ),
+			( "Quit", mainMenu, () => menu.quitMenu.SetActive( true ) ),
+			( "QuitOptions", menu.optionsMenu, menu.QuitOptions ),
+			( "ResetVars", menu.optionsMenu, menu.ResetVars ),
+			( "QuitEnemyList", menu.enemyList, menu.QuitEnemyList ),
+			( "Pause", ingame, menu.Pause ),
+			( "MainMenu", pauseMenu, menu.MainMenu ),
+			( "QuitGame", menu.quitMenu, menu.QuitGame ),
+			( "Cancel", menu.quitMenu, menu.Cancel ),
+		} )
+		{
+			scene.buttons[ name ] = ( Make( name + "Button", holder, 0, 0 ), click );
+		}
 		pauseMenu.SetActive( false );
 
 		GameObject music = Make( "Music", null, 0, 0 );
