@@ -18,6 +18,7 @@ public class Scene
 	public const int minnowShot = 13;
 	public const int enemyShot = 14;
 	public const int poisonShot = 15;
+	public const int beamShot = 16;
 
 	public GameController gameController;
 	public MenuManager menuManager;
@@ -54,6 +55,7 @@ public class Scene
 		Pool( minnowShot, Shot( "MinnowShot", 10, 10f, false, false ) );
 		Pool( enemyShot, Shot( "EnemyShot", 20, 6f, true, false ) );
 		Pool( poisonShot, Shot( "PoisonShot", 5, 6f, true, true ) );
+		Pool( beamShot, Shot( "BeamShot", 50, 20f, false, false ) );
 		GameObject explosons = Make( "Explosons", null, 0, 0 );
 		explosons.AddComponent<ExplosonsHandler>();
 
@@ -84,10 +86,11 @@ public class Scene
 
 		scene.swimmers = Swimmers();
 		scene.circler = Circler();
-		scene.pickups = Pickups();
+		scene.pickups = Pickups( "Pickups", Powerups.PowerupType.BeamLaser, Powerups.PowerupType.Shield, Powerups.PowerupType.RapidFire, Powerups.PowerupType.MinnowGun );
 		scene.boss = Boss();
 		scene.normalSet = Make( "NormalWaveSet", null, 0, 0 ).AddComponent<WaveSet>();
-		scene.normalSet.thisWaveSet = new[] { Slot( scene.swimmers, scene.circler ), Slot( scene.pickups ), Slot( scene.circler ), Slot( scene.boss ) };
+		scene.normalSet.thisWaveSet = new[] { Slot( scene.swimmers, scene.circler ), Slot( scene.pickups ), Slot( scene.circler ),
+			Slot( Pickups( "MorePickups", Powerups.PowerupType.HeavyBullet, Powerups.PowerupType.HealthRegen, Powerups.PowerupType.Frozon ) ), Slot( scene.boss ) };
 		WaveSet subSet = Make( "SubWaveSet0", null, 0, 0 ).AddComponent<WaveSet>();
 		subSet.thisWaveSet = new[] { Slot( scene.swimmers ), Slot( scene.boss ) };
 
@@ -145,25 +148,32 @@ public class Scene
 
 	/// <summary>
 	/// One line: the state, the HUD's texts and bars, what is showing, the ship, the powerup icons,
-	/// what is out, and the clips played since the last line.
+	/// where the enemies and pickups are, how many shots and explosions are out, and the clips
+	/// played since the last line.
 	/// </summary>
 	public string Status()
 	{
 		MenuManager m = menuManager;
 		string showing = string.Join( ",", new[] { ( m.mainMenu, "main" ), ( m.optionsMenu, "options" ), ( m.enemyList, "enemylist" ), ( m.pauseMenu, "pause" ), ( m.quitMenu, "quit" ), ( m.playerIngameCanvas, "ingame" ), ( m.bossCanvas, "boss" ), ( m.endgameCanvas, "end" ), ( m.newHighScoreDisplay, "newhighscore" ) }.Where( p => p.Item1.activeSelf ).Select( p => p.Item2 ) );
 		GameObject selected = m.eventObject.GetComponent<EventSystem>().currentSelectedGameObject;
-		Vector3 position = gameController.player != null ? gameController.player.transform.position : new Vector3();
-		string ship = gameController.player != null ? $"({position.x:0.00},{position.y:0.00}) health {gameController.playerScript.health}" : "none";
+		string ship = gameController.player != null ? $"{gameController.player.name} {At( gameController.player )} health {gameController.playerScript.health}" : "none";
+		string enemies = string.Concat( GameObject.FindGameObjectsWithTag( Tags.enemy ).Select( o => " " + At( o ) ) );
+		string pickups = string.Join( " ", GameObject.FindGameObjectsWithTag( Tags.powerup ).Select( o => o.GetComponent<PowerupScript>().myType + " " + At( o ) ) );
 		string clips = string.Join( ",", AudioSource.played.GroupBy( c => c ).Select( g => g.Count() > 1 ? g.Key + " x" + g.Count() : g.Key ) );
 		AudioSource.played.Clear();
 		return $"{gameController.currentGameState} | score {score.text} wave {waveScore.text} high {highScore.text} | bars health {healthBar.fillAmount:0.00} powerup {powerupBar.fillAmount:0.00} boss {bossBar.fillAmount:0.00}"
 			+ $" | showing {showing} | selected {( selected != null ? selected.name : "none" )} | ship {ship}"
-			+ $" | powerup {Name( powerupHUD.sprite )} held {Name( powerupHoldHUD.sprite )} | enemies {Count( Tags.enemy )} shots {Count( Tags.weapon )} explosions {Count( Tags.exploson )} | clips {clips}";
+			+ $" | powerup {Name( powerupHUD.sprite )} held {Name( powerupHoldHUD.sprite )} | enemies {Count( Tags.enemy )}{enemies} pickups {( pickups != "" ? pickups : "none" )} shots {Count( Tags.weapon )} explosions {Count( Tags.exploson )} | clips {clips}";
 	}
 
 	public static string Name( Sprite sprite )
 	{
 		return sprite != null ? sprite.name : "none";
+	}
+
+	static string At( GameObject o )
+	{
+		return $"({o.transform.position.x:0.00},{o.transform.position.y:0.00})";
 	}
 
 	static int Count( string tag )
@@ -275,11 +285,7 @@ public class Scene
 		MakeGun( "HeavyGun", ship, -4.4f, 0, Tags.heavyGun, heavyShot, 0.5f, 0 );
 		MakeGun( "RapidFire", ship, -4.4f, 0, Tags.rapidFire, rapidShot, 0.05f, 0 ).rapidFire = true;
 		GameObject beamLaser = Make( "BeamLaser", ship, -5f, 0, Tags.beamLaser );
-		GameObject beam = Make( "Beam", beamLaser, -1.5f, 0, Tags.weapon );
-		Weapon beamWeapon = beam.AddComponent<Weapon>();
-		beamWeapon.speed = 0;
-		beamWeapon.damage = 50;
-		Body( beam, 6f, 0.3f, true );
+		MakeGun( "Beam", beamLaser, -4.4f, 0, "Untagged", beamShot, 0.1f, 0 ).autoFire = true;
 		beamLaser.SetActive( false );
 		Make( "Shield", ship, -5f, 0, Tags.shield ).SetActive( false );
 		GameObject minnowGun = Make( "MinnowGun", ship, -5f, 0.6f, Tags.minnowGun );
@@ -378,11 +384,10 @@ public class Scene
 		return wave;
 	}
 
-	//pickups drifting in beside a poisonous enemy
-	static GameObject Pickups()
+	//pickups drifting in beside a poisonous enemy, each at a height of its own
+	static GameObject Pickups( string name, params Powerups.PowerupType[] types )
 	{
-		GameObject wave = Wave( "Pickups", 6f, false );
-		Powerups.PowerupType[] types = { Powerups.PowerupType.BeamLaser, Powerups.PowerupType.Shield, Powerups.PowerupType.RapidFire, Powerups.PowerupType.MinnowGun };
+		GameObject wave = Wave( name, 6f, false );
 		for( int i = 0; i < types.Length; i++ )
 		{
 			GameObject o = Make( types[ i ] + "Pickup", wave, 9f, 3f - 2f * i, Tags.powerup );
