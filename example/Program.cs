@@ -39,14 +39,15 @@ public static class Program
 		if( command == "click" )
 		{
 			//a button is pressed only while it shows
+			string name = string.Join( " ", names );
 			(GameObject button, Action click) found;
-			if( !scene.buttons.TryGetValue( string.Join( " ", names ), out found ) )
+			if( !scene.buttons.TryGetValue( name, out found ) )
 			{
-				return "unknown button: " + string.Join( " ", names );
+				return "unknown button: " + name;
 			}
 			if( !found.button.activeInHierarchy )
 			{
-				return "button not showing: " + string.Join( " ", names );
+				return "button not showing: " + name;
 			}
 			found.click();
 			Wait( frameTime );

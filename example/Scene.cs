@@ -157,13 +157,13 @@ public class Scene
 		string showing = string.Join( ",", new[] { ( m.mainMenu, "main" ), ( m.optionsMenu, "options" ), ( m.enemyList, "enemylist" ), ( m.pauseMenu, "pause" ), ( m.quitMenu, "quit" ), ( m.playerIngameCanvas, "ingame" ), ( m.bossCanvas, "boss" ), ( m.endgameCanvas, "end" ), ( m.newHighScoreDisplay, "newhighscore" ) }.Where( p => p.Item1.activeSelf ).Select( p => p.Item2 ) );
 		GameObject selected = m.eventObject.GetComponent<EventSystem>().currentSelectedGameObject;
 		string ship = gameController.player != null ? $"{gameController.player.name} {At( gameController.player )} health {gameController.playerScript.health}" : "none";
-		string enemies = string.Concat( GameObject.FindGameObjectsWithTag( Tags.enemy ).Select( o => " " + At( o ) ) );
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag( Tags.enemy );
 		string pickups = string.Join( " ", GameObject.FindGameObjectsWithTag( Tags.powerup ).Select( o => o.GetComponent<PowerupScript>().myType + " " + At( o ) ) );
 		string clips = string.Join( ",", AudioSource.played.GroupBy( c => c ).Select( g => g.Count() > 1 ? g.Key + " x" + g.Count() : g.Key ) );
 		AudioSource.played.Clear();
 		return $"{gameController.currentGameState} | score {score.text} wave {waveScore.text} high {highScore.text} | bars health {healthBar.fillAmount:0.00} powerup {powerupBar.fillAmount:0.00} boss {bossBar.fillAmount:0.00}"
 			+ $" | showing {showing} | selected {( selected != null ? selected.name : "none" )} | ship {ship}"
-			+ $" | powerup {Name( powerupHUD.sprite )} held {Name( powerupHoldHUD.sprite )} | enemies {Count( Tags.enemy )}{enemies} pickups {( pickups != "" ? pickups : "none" )} shots {Count( Tags.weapon )} explosions {Count( Tags.exploson )} | clips {clips}";
+			+ $" | powerup {Name( powerupHUD.sprite )} held {Name( powerupHoldHUD.sprite )} | enemies {enemies.Length}{string.Concat( enemies.Select( o => " " + At( o ) ) )} pickups {( pickups != "" ? pickups : "none" )} shots {Count( Tags.weapon )} explosions {Count( Tags.exploson )} | clips {clips}";
 	}
 
 	public static string Name( Sprite sprite )
