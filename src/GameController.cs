@@ -53,7 +53,7 @@ public class GameController : MonoBehaviour
 	{										
 		try
 		{
-			highScore = PlayerPrefs.GetInt("highScore");							
+			highScore = PlayerPrefs.GetInt("highScore", 100);							
 		}
 		catch{ highScore = 100; }		
 		endTimer = endSceneTime;
@@ -138,7 +138,7 @@ public class GameController : MonoBehaviour
 		else if(currentGameState == GameState.Menu)
 		{
 			//this code lets us reset the high score
-			if( Input.GetKeyDown( KeyCode.U ) && Input.GetKeyDown( KeyCode.O ) )
+			if( Input.GetKey( KeyCode.U ) && Input.GetKey( KeyCode.O ) )
 			{
 				ResetHighScore(); 
 			}
@@ -228,6 +228,9 @@ public class GameController : MonoBehaviour
 	public void CheckForHighScore()
 	{
 			
+		// The last wave's points reach the score here, as no next wave spawns to add them.
+		score += currentWaveScore;
+		currentWaveScore = 0;
 		// Runs started from a sub wave set (isSub) never change the saved high score.
 		if( score > highScore && !isSub )
 		{

@@ -149,7 +149,8 @@ public class CombatTests : GameTest
 		Assert.True( Game.youWin );
 		Assert.True( Menu.endgameCanvas.activeSelf );
 		Assert.False( Menu.playerIngameCanvas.activeSelf );
-		Assert.Equal( 100, PlayerPrefs.GetInt( "highScore" ) );
+		//the boss's 10000 counts though no wave follows it
+		Assert.Equal( 10100, PlayerPrefs.GetInt( "highScore" ) );
 		Wait( 6f );
 		Assert.Equal( GameController.GameState.Menu, Game.currentGameState );
 		Assert.False( Menu.endgameCanvas.activeSelf );
@@ -164,8 +165,8 @@ public class CombatTests : GameTest
 		Enemies().Single().health = 0;
 		Wait( 0.1f );
 		Assert.True( Game.youWin );
-		Assert.Equal( 200, Game.score );
-		Assert.Equal( 100, PlayerPrefs.GetInt( "highScore" ) );
+		Assert.Equal( 10200, Game.score );
+		Assert.Equal( 10100, PlayerPrefs.GetInt( "highScore" ) );
 	}
 
 	[Fact]
@@ -173,6 +174,7 @@ public class CombatTests : GameTest
 	{
 		Play( scene.swimmers, scene.boss );
 		Enemies()[ 0 ].health = 0;
+		Enemies()[ 1 ].health = 0;
 		Wait( 4.1f );
 		EnemyScript boss = Enemies().Single();
 		WaitUntil( () => boss.transform.position.x < 6f );
@@ -184,7 +186,7 @@ public class CombatTests : GameTest
 		Assert.Contains( "HammerheadExplode", AudioSource.played );
 		Assert.Contains( "ExplosionLarge", Names( Tags.exploson ) );
 		Assert.True( Menu.newHighScoreDisplay.activeSelf );
-		Assert.Equal( 100, PlayerPrefs.GetInt( "highScore" ) );
+		Assert.Equal( 200, PlayerPrefs.GetInt( "highScore" ) );
 		Wait( 6f );
 		Assert.Equal( GameController.GameState.Menu, Game.currentGameState );
 		Assert.True( Menu.mainMenu.activeSelf );

@@ -138,8 +138,9 @@ public class PlayTests : GameTest
 	{
 		Play( scene.swimmers, scene.circler, scene.boss );
 		Enemies()[ 0 ].health = 0;
+		Enemies()[ 1 ].health = 0;
 		Wait( 4.1f );
-		Assert.Equal( 100, Game.score );
+		Assert.Equal( 200, Game.score );
 		Press( "P" );
 		Assert.Equal( GameController.GameState.Pause, Game.currentGameState );
 		Assert.True( Menu.pauseMenu.activeSelf );
@@ -158,7 +159,7 @@ public class PlayTests : GameTest
 		Menu.MainMenu();
 		Frame();
 		Assert.Equal( GameController.GameState.Menu, Game.currentGameState );
-		Assert.Equal( 100, PlayerPrefs.GetInt( "highScore" ) );
+		Assert.Equal( 200, PlayerPrefs.GetInt( "highScore" ) );
 		Assert.True( Menu.mainMenu.activeSelf );
 		Assert.False( Menu.pauseMenu.activeSelf );
 		Assert.Empty( Tagged( Tags.player ) );

@@ -40,12 +40,11 @@ namespace UnityEngine
 			}
 		}
 
-		// 0 when the key was never set.
-		public static int GetInt( string key )
+		// defaultValue when the key was never set.
+		public static int GetInt( string key, int defaultValue = 0 )
 		{
 			int value;
-			Values.TryGetValue( key, out value );
-			return value;
+			return Values.TryGetValue( key, out value ) ? value : defaultValue;
 		}
 
 		public static void SetInt( string key, int value )
