@@ -175,8 +175,7 @@ public class GameController : MonoBehaviour
 		currentGameState = GameState.Play;
 		// Restores normal time in case the last run ended while paused.
 		Time.timeScale = 1f;
-		GameObject playerGameObject = (GameObject)Instantiate( sharkList[ playerIndex ] );
-		player = playerGameObject;				
+		player = (GameObject)Instantiate( sharkList[ playerIndex ] );
 		playerScript = player.GetComponent<Player>();
 		playerScript.explosonsHandler = explosonsHandler;
 		gameOverTimer = timeToWaitAtGameOver;		
